@@ -60,6 +60,9 @@ namespace IXRERA
 
         public static void GetSingleMessage(ref string sMsg, string sMainPath, int iUNIT, string sDecSep, string sDecSepForbid, OleDbConnection cn, string sDataSource = "")
         {
+            string[] sMsgOUT = new string[0];
+
+            GetMessage(ref sMsg, ref sMsgOUT, sMainPath, iUNIT, sDecSep, sDecSepForbid, cn, sDataSource);
         }
     }
 }
