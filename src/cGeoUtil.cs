@@ -31,7 +31,7 @@ namespace IXRERA
         {
             // The large negative sentinel marks a result that was not computed and is returned
             // unchanged when Calc_IHCFA reports an error.
-            double SurfRatioNoz = -1.0000000409184788E+35, IHCFA = -1.0000000409184788E+35, dNozSurfaceRatio = Math.PI * Math.Pow(DNoz, 2) / 4;
+            double SurfRatioNoz = -1E+35f, IHCFA = -1E+35f, dNozSurfaceRatio = Math.PI * Math.Pow(DNoz, 2) / 4;
 
             Calc_IHCFA(DShell, HWin, NC, ref IHCFA, ref lngErr, ref sErrMsg);
             if (lngErr > 0)
