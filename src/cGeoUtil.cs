@@ -31,14 +31,14 @@ namespace IXRERA
         {
             // The large negative sentinel marks a result that was not computed and is returned
             // unchanged when Calc_IHCFA reports an error.
-            double SurfRatioNoz = -1E+35f, IHCFA = -1E+35f, dNozSurfaceRatio = Math.PI * Math.Pow(DNoz, 2) / 4;
+            double SurfRatioNoz = -1E+35f, IHCFA = -1E+35f, dNozSurface = Math.PI * Math.Pow(DNoz, 2) / 4;
 
             Calc_IHCFA(DShell, HWin, NC, ref IHCFA, ref lngErr, ref sErrMsg);
             if (lngErr > 0)
                 return SurfRatioNoz;
             // With DShell 0.5, HWin 0.1, NC 2 and DNoz 0.1, the area is 0.295 × 0.5 = 0.1475 and
             // the ratio is 0.00785 × 2 / 0.1475, about 0.106.
-            SurfRatioNoz = dNozSurfaceRatio * NC / IHCFA;
+            SurfRatioNoz = dNozSurface * NC / IHCFA;
             return SurfRatioNoz;
         }
 
